@@ -1,0 +1,6 @@
+namespace Caltabex.Tray
+{
+    public class PortSettings
+    {
+    }
+}
