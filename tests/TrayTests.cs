@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -24,6 +25,7 @@ namespace Caltabex.Tests
             var port = new PortType("COM1", settings);
 
             Assert.True(port.Equals(new PortType("COM2", settings)));
+            Assert.Single(new HashSet<PortType> { port, new PortType("COM2", settings), new PortType(null, settings) });
             Assert.False(port.Equals(new PortType("COM1", new PortSettings())));
             Assert.False(port.Equals(null));
             Assert.False(port.Equals(settings));

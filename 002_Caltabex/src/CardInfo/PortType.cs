@@ -41,8 +41,7 @@ namespace Caltabex.CardInfo
 
         public override int GetHashCode()
         {
-            // Throws NullReferenceException when Label is null.
-            return Label.GetHashCode();
+            return PortSettings == null ? 0 : PortSettings.GetHashCode();
         }
     }
 }
