@@ -5,10 +5,10 @@ namespace Caltabex.CardInfo
     public class PortType
     {
         
-        public PortType(string label, PortSettings city)
+        public PortType(string label, PortSettings portSettings)
         {
             this.Label = label;
-            this.PortSettings = city;
+            this.PortSettings = portSettings;
         }
         
         public string Label { get; set; }
