@@ -17,18 +17,16 @@ namespace Caltabex.Tray
         public ContextMenuStrip Create()
         {
             ContextMenuStrip menu = new ContextMenuStrip();
-            ToolStripMenuItem itemSettings = new ToolStripMenuItem();
-            itemSettings.Text = "Настройки";
-            itemSettings.Click += new EventHandler(Explorer_Click
-
-);
-            itemSettings.Image = Resources.Explorer;
-            menu.Items.Add(itemSettings);
-            itemSettings = new ToolStripMenuItem();
-            itemSettings.Text = "О программе";
-            itemSettings.Click += new EventHandler(About_Click);
-            itemSettings.Image = Resources.About;
-            menu.Items.Add(itemSettings);  
+            ToolStripMenuItem item = new ToolStripMenuItem();
+            item.Text = "Настройки";
+            item.Click += new EventHandler(Explorer_Click);
+            item.Image = Resources.Explorer;
+            menu.Items.Add(item);
+            item = new ToolStripMenuItem();
+            item.Text = "О программе";
+            item.Click += new EventHandler(About_Click);
+            item.Image = Resources.About;
+            menu.Items.Add(item);  
 
             return menu;
         } 
