@@ -9,7 +9,7 @@ namespace Caltabex.Properties
         internal static Bitmap About { get; } = new Bitmap(Load("About.png"));
         internal static Bitmap Restart { get; } = new Bitmap(Load("Restart.png"));
         internal static Icon cydato { get; } = new Icon(Load("cydato.ico"));
-        internal static Icon аросErr { get; } = new Icon(Load("аросErr.ico"));
+        internal static Icon cydatoErr { get; } = new Icon(Load("cydatoErr.ico"));
 
         static Stream Load(string name)
         {

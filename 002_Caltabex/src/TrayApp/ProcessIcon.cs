@@ -51,7 +51,7 @@ namespace Caltabex.TrayApp
                     itemRestart.Click += new EventHandler(RestartClick);
                     itemRestart.Image = Caltabex.Properties.Resources.Restart;
                     notifyIcon.ContextMenuStrip.Items.Add(itemRestart);
-                    notifyIcon.Icon = Caltabex.Properties.Resources.аросErr;
+                    notifyIcon.Icon = Caltabex.Properties.Resources.cydatoErr;
                 }
             };
             notifyIcon.MouseClick += new MouseEventHandler(ni_MouseClick);
